@@ -1,0 +1,6 @@
+namespace EvneTec.ForgingFighters.Character.Appearance {
+    /// <summary>
+    /// Abstract, so only the gendered subclasses can become assets.
+    /// </summary>
+    public abstract class Eyes : AppearancePart { }
+}
