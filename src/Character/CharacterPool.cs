@@ -1,7 +1,6 @@
 using System;
 using DG.Tweening;
 using Spine.Unity;
-using EvneTec.ForgingFighters.Attribute;
 using EvneTec.ForgingFighters.AssetLoading;
 using EvneTec.ForgingFighters.Core;
 using EvneTec.ForgingFighters.Data;

@@ -44,7 +44,7 @@ namespace EvneTec.ForgingFighters.Core
             // An empty scene name means no first scene is loaded.
             if (!string.IsNullOrEmpty(FirstScene.SceneName))
             {
-                Torritec.LoadScene(FirstScene);
+                Flipflop.LoadScene(FirstScene);
             }
             
             Screen.sleepTimeout = SleepTimeout.NeverSleep;

@@ -3,7 +3,6 @@ using EvneTec.ForgingFighters.Model;
 using EvneTec.ForgingFighters.Shop;
 using EvneTec.ForgingFighters.Store;
 using EvneTec.Infra.Singleton;
-using Stores;
 
 namespace EvneTec.ForgingFighters.Core
 {

@@ -198,7 +198,7 @@ namespace EvneTec.ForgingFighters.Core
                         Debug.LogError("Register FAILED\n" + errorUserName);
                         // The callback gets a new BaseModel here, never the shared
                         // BaseModel.Empty, so setting Error does not touch the success instance.
-                        ErrorCode code = errorUserName == "TAKEN" ? ErrorCode.REGISTER_DUPLICATE : ErrorCode.UNKNOW_ERROR;
+                        ErrorCode code = errorUserName == "TAKEN" ? ErrorCode.USERNAME_ALREADY_TAKEN : ErrorCode.UNKNOW_ERROR;
                         if (callback != null)
                             callback(new BaseModel() { Error = Error.GetError(code) });
                     }
@@ -825,7 +825,7 @@ namespace EvneTec.ForgingFighters.Core
 
                     // On failure the callback is passed as null, so the caller never hears about
                     // the error; the failure is only logged.
-                    LogError<BaseModel>(InitialInventoryKey, response, null);
+                    LogError<BaseModel>(InitialInventoryKey, response, (Action<BaseModel>)null);
                 });
         }
         #endregion
@@ -847,7 +847,7 @@ namespace EvneTec.ForgingFighters.Core
 
                     // On failure nothing reaches the callback; the error is logged under BaseModel
                     // and the HideHeadgearModel callback is never called.
-                    LogError<BaseModel>(HideHeadgearKey, response, null);
+                    LogError<BaseModel>(HideHeadgearKey, response, (Action<BaseModel>)null);
                 });
         }
         #endregion
@@ -934,7 +934,7 @@ namespace EvneTec.ForgingFighters.Core
                         LogSuccess("test", response);
                         return;
                     }
-                    LogError<BaseModel>("test", response, null);
+                    LogError<BaseModel>("test", response, (Action<BaseModel>)null);
                 });
         }
 

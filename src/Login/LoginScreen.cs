@@ -1,6 +1,5 @@
 using System.Collections;
 using EvneTec.Infra.Core;
-using EvneTec.Infra.Util.Extension;
 using EvneTec.ForgingFighters.Core;
 using EvneTec.ForgingFighters.ErrorHandling;
 using EvneTec.Infra.Scene;

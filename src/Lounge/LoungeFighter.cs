@@ -2,7 +2,6 @@ using EvneTec.Infra.Singleton;
 using EvneTec.ForgingFighters.Character;
 using EvneTec.ForgingFighters.Core;
 using EvneTec.ForgingFighters.Model;
-using EvneTec.Infra.Util.Extension;
 using UnityEngine;
 
 namespace EvneTec.ForgingFighters.Lounge
@@ -23,7 +22,7 @@ namespace EvneTec.ForgingFighters.Lounge
                 return;
             
             Game game = Game.Instance;
-            FighterCharacter character = game.CharacterManager.SpawnFighter(transform);
+            CharacterModel character = game.CharacterManager.SpawnFighter(transform);
             _fighterAnimationState = character.Animation.AnimationState;
             
             _fighterAnimationState.AddAnimation(0, ActionAnimation.Animations[ActionID.Idle].Name, true, 0.0f);

@@ -1,5 +1,4 @@
 using GameSparks.Core;
-using Models.Shared;
 
 namespace EvneTec.ForgingFighters.Model
 {

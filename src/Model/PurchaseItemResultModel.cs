@@ -29,7 +29,7 @@ namespace EvneTec.ForgingFighters.Model
             var type = (ItemType)data.GetInt("purchasedItemType");
             switch (type)
             {
-                case ItemType.Equipment:
+                case ItemType.EQUIPMENT:
                     res.Data = EquipmentResultDataModel.FromData(data.GetGSData("data"));
                     break;
 

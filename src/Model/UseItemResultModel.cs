@@ -19,7 +19,7 @@ namespace EvneTec.ForgingFighters.Model
             var type = (ItemType)data.GetInt("usedItemType");
             switch (type)
             {
-                case ItemType.Equipment:
+                case ItemType.EQUIPMENT:
                     res.Data = EquipmentResultDataModel.FromData(data.GetGSData("data"));
                     break;
 

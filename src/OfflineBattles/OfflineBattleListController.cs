@@ -11,6 +11,8 @@ namespace EvneTec.ForgingFighters.OfflineBattles
 {
     public class OfflineBattleListController : MonoBehaviour
     {
+        public EnterBattleComponent EnterBattleComponent;
+
         [Space]
         public ListArriveEvent ListArrived = new ListArriveEvent();
         [Serializable]
@@ -31,6 +33,7 @@ namespace EvneTec.ForgingFighters.OfflineBattles
             if (model.Error == null)
             {
                 ListArrived.Invoke(model);
+                _listShown = true;
             }
             else
             {
@@ -38,8 +41,30 @@ namespace EvneTec.ForgingFighters.OfflineBattles
             }
         }
 
+        private bool _listShown;
+
+        /// <summary>
+        /// Plays the selected battle's replay; the entry selected while the list is being shown is
+        /// skipped, so opening the list does not start a replay.
+        /// </summary>
         public void Select(IBattleItemModel model)
         {
+            if (!_listShown)
+                return;
+
+            Game.Instance.WaitingForServer(true);
+            Spark.Replay(model.ID, OnReplayReady);
+        }
+
+        void OnReplayReady(ReplayModel model)
+        {
+            Game.Instance.WaitingForServer(false);
+            if (model.Error != null)
+            {
+                Game.Instance.ShowError(model.Error);
+                return;
+            }
+            EnterBattleComponent.Enter(model.Battle);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using EvneTec.ForgingFighters.Core;
-using EvneTec.ForgingFighters.Inventory;
 using EvneTec.ForgingFighters.Model;
 using EvneTec.ForgingFighters.Notification;
 using EvneTec.Infra.Core;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EvneTec.ForgingFighters.Model;
-using EvneTec.ForgingFighters.UI.BattleList;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

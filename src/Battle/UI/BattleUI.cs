@@ -10,6 +10,7 @@ namespace EvneTec.ForgingFighters.Battle.UI {
     /// Runs the opening and closing battle sequences and the result popups.
     /// </summary>
     public class BattleUI : MonoBehaviour {
+        public BattleController Controller;
         public Canvas DynamicCanvas;
 
         [Header("Initial Sequence")]
@@ -80,6 +81,7 @@ namespace EvneTec.ForgingFighters.Battle.UI {
             
             var resultPopup = Flipflop.Popup.Show(ResultPopupPrefab);
             resultPopup.Result = _result;
+            resultPopup.OnClose.AddListener(() => Flipflop.LoadScene(Controller.Lounge, true));
             
             // The level-up popup shows only when at least one level was earned.
             if (_result.EarnedLevels <= 0) 

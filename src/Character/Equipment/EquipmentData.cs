@@ -1,4 +1,3 @@
-using EvneTec.Infra.Util.Serializable;
 using EvneTec.ForgingFighters.Character.Appearance;
 using EvneTec.ForgingFighters.Model;
 using UnityEngine;

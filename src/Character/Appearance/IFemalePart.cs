@@ -1,0 +1,6 @@
+namespace EvneTec.ForgingFighters.Character.Appearance {
+    /// <summary>
+    /// Marks an appearance part for female fighters.
+    /// </summary>
+    public interface IFemalePart { }
+}

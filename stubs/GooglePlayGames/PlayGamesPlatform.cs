@@ -1,0 +1,82 @@
+// Stand-in for Google Play Games (GooglePlayGames, GooglePlayGames.BasicApi): a local player who
+// always signs in, with a server auth code when the configuration asks for one.
+using System.Collections.Generic;
+using GooglePlayGames.BasicApi;
+using UnityEngine;
+
+namespace GooglePlayGames.BasicApi
+{
+    /// <summary>
+    /// Sign-in options.
+    /// </summary>
+    public struct PlayGamesClientConfiguration
+    {
+        public bool IsRequestingAuthCode { get; private set; }
+        public IList<string> Scopes { get; private set; }
+
+        /// <summary>
+        /// Builds a configuration.
+        /// </summary>
+        public class Builder
+        {
+            private bool _requestAuthCode;
+            private readonly List<string> _scopes = new List<string>();
+
+            public Builder RequestServerAuthCode(bool forceRefresh)
+            {
+                _requestAuthCode = true;
+                return this;
+            }
+
+            public Builder AddOauthScope(string scope)
+            {
+                _scopes.Add(scope);
+                return this;
+            }
+
+            public PlayGamesClientConfiguration Build() => new PlayGamesClientConfiguration { IsRequestingAuthCode = _requestAuthCode, Scopes = _scopes };
+        }
+    }
+}
+
+namespace GooglePlayGames
+{
+    /// <summary>
+    /// The platform; once activated, Social.localUser signs in through it.
+    /// </summary>
+    public class PlayGamesPlatform
+    {
+        /// <summary>
+        /// The local player's name.
+        /// </summary>
+        public const string LocalPlayerName = "Local Player";
+
+        private readonly PlayGamesClientConfiguration _configuration;
+
+        private PlayGamesPlatform(PlayGamesClientConfiguration configuration)
+        {
+            _configuration = configuration;
+        }
+
+        public static PlayGamesPlatform Instance { get; private set; }
+
+        public static void InitializeInstance(PlayGamesClientConfiguration configuration)
+        {
+            Instance = new PlayGamesPlatform(configuration);
+        }
+
+        public static PlayGamesPlatform Activate()
+        {
+            if (Instance == null)
+            {
+                Instance = new PlayGamesPlatform(new PlayGamesClientConfiguration.Builder().Build());
+            }
+            Debug.Log("PlayGamesPlatform activated");
+            return Instance;
+        }
+
+        public string GetServerAuthCode() => _configuration.IsRequestingAuthCode && Social.localUser.authenticated ? "local-server-auth-code" : null;
+
+        public string GetUserDisplayName() => Social.localUser.authenticated ? Social.localUser.userName : string.Empty;
+    }
+}
