@@ -51,10 +51,6 @@ namespace UnityEngine
         {
             FrameCount++;
             Time.Advance(seconds);
-            Action[] actions = _nextFrame.ToArray();
-            _nextFrame.Clear();
-            foreach (Action action in actions)
-                Guard(action);
             while (_starts.Count > 0)
             {
                 Component[] starts = _starts.ToArray();
@@ -69,6 +65,10 @@ namespace UnityEngine
                         StartCoroutine(c, routine);
                 }
             }
+            Action[] actions = _nextFrame.ToArray();
+            _nextFrame.Clear();
+            foreach (Action action in actions)
+                Guard(action);
             foreach (Component c in Components.ToArray())
             {
                 if (c._on && c._started && !c._destroyed)
@@ -330,6 +330,15 @@ namespace UnityEngine
             }
             foreach (Component c in components)
             {
+                // A child moved out of the hierarchy by an OnDestroy before it (e.g. back to a kept
+                // pool) is spared and enabled again.
+                if (o is GameObject root && !Under(c._gameObject, root))
+                {
+                    c._on = (!(c is Behaviour b) || b._enabled) && c._gameObject.activeInHierarchy;
+                    if (c._on)
+                        Send(c, "OnEnable");
+                    continue;
+                }
                 if (c._awoken)
                     Send(c, "OnDestroy");
                 c._destroyed = true;
@@ -337,9 +346,21 @@ namespace UnityEngine
             }
             foreach (GameObject g in objects)
             {
+                if (o is GameObject root && !Under(g, root))
+                    continue;
                 g._destroyed = true;
                 Objects.Remove(g);
             }
+        }
+
+        private static bool Under(GameObject g, GameObject root)
+        {
+            for (Transform t = g.transform; !ReferenceEquals(t, null); t = t._parent)
+            {
+                if (ReferenceEquals(t, root.transform))
+                    return true;
+            }
+            return false;
         }
 
         private static void Collect(GameObject go, List<GameObject> objects)

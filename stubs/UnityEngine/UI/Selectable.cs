@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.UI's Selectable, Button, Toggle and ToggleGroup: clicks, on/off state and groups.
+using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -50,6 +51,7 @@ namespace UnityEngine.UI
         /// <summary>
         /// The event raised by a click.
         /// </summary>
+        [Serializable]
         public class ButtonClickedEvent : UnityEvent
         {
         }
@@ -84,6 +86,7 @@ namespace UnityEngine.UI
         /// <summary>
         /// The event raised with the new value.
         /// </summary>
+        [Serializable]
         public class ToggleEvent : UnityEvent<bool>
         {
         }
