@@ -120,8 +120,8 @@ namespace EvneTec.ForgingFighters.Core
             string error = data.GetString("error");
             if (string.IsNullOrEmpty(error))
             {
-                // The cast does not check whether the number is a defined ErrorCode, so a server
-                // code outside the enum still reaches Error.GetError as a raw value.
+                // The cast does not check whether the number is a defined ErrorCode; a server code
+                // outside the enum reaches Error.GetError as a raw value and falls back there.
                 code = (ErrorCode)(data.GetInt("code") ?? 99999);
             }
             else
@@ -142,7 +142,7 @@ namespace EvneTec.ForgingFighters.Core
                 // T needs a parameterless constructor (the new() constraint). On failure this is
                 // why callers always get a fresh model with Error set rather than null.
                 T model = new T();
-                model.Error = Error.GetError(code);
+                model.Error = Error.GetError((int)code);
                 callback(model);
             }
         }
