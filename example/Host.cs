@@ -324,7 +324,7 @@ namespace EvneTec.ForgingFighters.Example
                 text.Append(" (popup)");
             var animator = go.GetComponent<Animator>();
             if (animator != null && animator.CurrentState != null)
-                text.Append(" (animation ").Append(animator.CurrentState).Append(')');
+                text.Append(" (animation ").Append(animator.CurrentState).Append(string.Concat(animator.Parameters.Select(p => ", " + p.Key + " " + p.Value))).Append(')');
             var game = go.GetComponent<Game>();
             if (game != null)
                 text.Append(" (mixers: music ").Append(Volume(game.LocalOptions.Music)).Append(", sounds ").Append(Volume(game.LocalOptions.SoundEffects)).Append(')');

@@ -80,6 +80,9 @@ namespace EvneTec.ForgingFighters.Example.Scenes
             fighter.Front = front;
             fighter.Animator = Ui.Add<FighterAnimator>("Character", fighter.gameObject);
             fighter.Animator.transform.localScale = new Vector3(facing, 1, 1);
+            var states = fighter.Animator.gameObject.AddComponent<Animator>();
+            states.DefaultState = "Idle";
+            states.AddBehaviour("Idle", ScriptableObject.CreateInstance<FighterIdleState>());
             fighter.Voice = fighter.gameObject.AddComponent<VoiceController>();
             fighter.Voice.AudioSource = fighter.gameObject.AddComponent<AudioSource>();
             fighter.DamageController = Ui.Add<DamageController>("Damage", fighter.gameObject);

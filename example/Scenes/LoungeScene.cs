@@ -98,7 +98,7 @@ namespace EvneTec.ForgingFighters.Example.Scenes
             var bar = Ui.Add<EnergyUI>("Energy", parent);
             bar.Fill = Ui.Image("Fill", bar.gameObject, "ui/energy_fill");
             bar.Set("Label", Ui.Text("Value", bar.gameObject));
-            bar.Format = "{0}/{1}";
+            bar.Format = "{0}";
             bar.Controller = bar.gameObject.AddComponent<EnergyController>();
             var refill = Ui.Add<TimerUI>("Refill", bar.gameObject);
             refill.Set("_label", refill.gameObject.AddComponent<TextMeshProUGUI>());

@@ -40,7 +40,7 @@ namespace EvneTec.ForgingFighters.Energy {
         }
 
         protected override string FormatValue() {
-            return string.Format(Format, Current, Next);
+            return string.Format(Format, Current);
         }
     }
 }

@@ -28,6 +28,7 @@ namespace EvneTec.ForgingFighters.UI
 			EnterBattleComponent.Enter(model);
 			// The wait panel is hidden only after the battle entry has started.
 			Game.Instance.WaitingForServer(false);
+			Close();
 		}
 	}
 }

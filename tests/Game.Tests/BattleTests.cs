@@ -73,6 +73,7 @@ namespace EvneTec.ForgingFighters.Tests
             screen = Run("wait 6", "show");
 
             Assert.Contains("KnockOut(Clone) \"K.O.!\"", screen);
+            Assert.Equal(-2, Object.FindObjectOfType<Battle.FighterAnimator>().GetComponent<Animator>().Parameters["action"]);
             Assert.Equal("BATTLE_FINISHED", Keys[^1]);
             Assert.Contains("Label \"rocky wins!\"", Run("wait 5", "show"));
 

@@ -28,7 +28,7 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Equal("idle", character.Animation.AnimationState.GetCurrent(0).Animation.Name);
             Assert.Contains("Amount \"1,500\"", screen);
             Assert.Contains("Amount \"25\"", screen);
-            Assert.Contains("Value \"80/100\"", screen);
+            Assert.Contains("Value \"80\"", screen);
             Assert.Contains("Refill \"01:5", screen);
             Assert.Contains("Background <backgrounds/lounge_0>", screen);
             Assert.Equal("music/lounge", Flipflop.Instance.MusicSource.clip.name);
@@ -37,7 +37,7 @@ namespace EvneTec.ForgingFighters.Tests
             Run("wait 120");
 
             Assert.Equal("ENERGY_CHECK", Keys[^1]);
-            Assert.Contains("Value \"81/100\"", Run("show"));
+            Assert.Contains("Value \"81\"", Run("show"));
         }
 
         [Fact]
@@ -70,10 +70,11 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Contains("Amount \"2,500\"", screen);
             Assert.Equal(5, Game.Instance.Fighter.VirtualGoods["ENERGY_DRINK"]);
 
-            Run("click Enter");
+            screen = Run("click Enter", "show");
 
             Assert.Equal("GET_UNFINISHED_BATTLE", Keys[^1]);
             Assert.Equal("Battle", SceneManager.ActiveScene);
+            Assert.DoesNotContain("UnfinishedBattle(Clone)", screen);
         }
 
         [Fact]

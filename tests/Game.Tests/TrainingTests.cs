@@ -25,7 +25,7 @@ namespace EvneTec.ForgingFighters.Tests
             screen = Run("click Yes", "show");
 
             Assert.Equal(0, (int)Sent("TRAINING_START")["ATTRIBUTE"]);
-            Assert.Contains("Value \"70/100\"", screen);
+            Assert.Contains("Value \"70\"", screen);
             Assert.Contains("Amount \"1,400\"", screen);
             Assert.Contains("Attribute <icons/strength>", screen);
             Assert.Contains("Remaining \"00:59\"", screen);

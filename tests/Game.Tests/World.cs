@@ -21,7 +21,9 @@ namespace EvneTec.ForgingFighters.Tests
         protected World()
         {
             GameSparksServer.Reset();
-            // Saved options, credentials and cached game properties stay with their own test.
+            // Saved options, credentials and cached game properties stay with their own test, in a
+            // folder of the tests' own, whatever GAME_DATA_PATH the user has set.
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "persistent"));
             if (Directory.Exists(Application.persistentDataPath))
                 Directory.Delete(Application.persistentDataPath, true);
             EngineHost.Reset();
