@@ -1,4 +1,4 @@
-// Stand-in for DOTween: a Transform X move with ease, delay and completion callback, stepped by the engine's frames.
+// Stand-in for DOTween: a Transform X move with delay and completion callback on the default ease curve, stepped by the engine's frames.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,21 +8,12 @@ namespace DG.Tweening
     public delegate void TweenCallback();
 
     /// <summary>
-    /// Easing curves; Unset uses the default (OutQuad).
+    /// Easing curves; only the default (OutQuad) is stood in for, and every ease plays it.
     /// </summary>
     public enum Ease
     {
         Unset,
-        Linear,
-        InSine,
-        OutSine,
-        InOutSine,
-        InQuad,
-        OutQuad,
-        InOutQuad,
-        InCubic,
-        OutCubic,
-        InOutCubic
+        OutQuad
     }
 
     /// <summary>
@@ -30,7 +21,6 @@ namespace DG.Tweening
     /// </summary>
     public abstract class Tween
     {
-        internal Ease ease = Ease.Unset;
         internal float delay;
         internal float duration;
         internal TweenCallback onComplete;
@@ -54,7 +44,7 @@ namespace DG.Tweening
                 Startup();
             }
             var t = duration <= 0 ? 1f : Math.Min(1f, (_elapsed - delay) / duration);
-            Apply(Evaluate(ease, t));
+            Apply(1 - (1 - t) * (1 - t));
             if (t < 1f)
                 return false;
             onComplete?.Invoke();
@@ -66,23 +56,6 @@ namespace DG.Tweening
         internal abstract void Startup();
 
         internal abstract void Apply(float easedTime);
-
-        private static float Evaluate(Ease ease, float t)
-        {
-            switch (ease)
-            {
-                case Ease.Linear: return t;
-                case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return (1f - (float)Math.Cos(t * Math.PI)) / 2;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-                case Ease.InOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
-                default: return 1 - (1 - t) * (1 - t);
-            }
-        }
     }
 
     /// <summary>
@@ -99,14 +72,12 @@ namespace DG.Tweening
     {
         private readonly Transform _target;
         private readonly float _end;
-        private readonly bool _snapping;
         private float _start;
 
-        public MoveXTweener(Transform target, float end, bool snapping)
+        public MoveXTweener(Transform target, float end)
         {
             _target = target;
             _end = end;
-            _snapping = snapping;
         }
 
         internal override bool IsTargetAlive()
@@ -123,8 +94,6 @@ namespace DG.Tweening
         {
             var position = _target.position;
             position.x = _start + (_end - _start) * easedTime;
-            if (_snapping)
-                position.x = (float)Math.Round(position.x);
             _target.position = position;
         }
     }
@@ -164,9 +133,9 @@ namespace DG.Tweening
     /// </summary>
     public static class ShortcutExtensions
     {
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            var tween = new MoveXTweener(target, endValue, snapping) { duration = duration };
+            var tween = new MoveXTweener(target, endValue) { duration = duration };
             TweenRunner.Play(tween);
             return tween;
         }
@@ -179,7 +148,6 @@ namespace DG.Tweening
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            t.ease = ease;
             return t;
         }
 

@@ -1,6 +1,5 @@
 // Stand-in for Google Play Games (GooglePlayGames, GooglePlayGames.BasicApi): a local player who
 // always signs in, with a server auth code when the configuration asks for one.
-using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 
@@ -12,7 +11,6 @@ namespace GooglePlayGames.BasicApi
     public struct PlayGamesClientConfiguration
     {
         public bool IsRequestingAuthCode { get; private set; }
-        public IList<string> Scopes { get; private set; }
 
         /// <summary>
         /// Builds a configuration.
@@ -20,7 +18,6 @@ namespace GooglePlayGames.BasicApi
         public class Builder
         {
             private bool _requestAuthCode;
-            private readonly List<string> _scopes = new List<string>();
 
             public Builder RequestServerAuthCode(bool forceRefresh)
             {
@@ -28,13 +25,15 @@ namespace GooglePlayGames.BasicApi
                 return this;
             }
 
+            /// <summary>
+            /// The local player grants every scope; nothing is kept.
+            /// </summary>
             public Builder AddOauthScope(string scope)
             {
-                _scopes.Add(scope);
                 return this;
             }
 
-            public PlayGamesClientConfiguration Build() => new PlayGamesClientConfiguration { IsRequestingAuthCode = _requestAuthCode, Scopes = _scopes };
+            public PlayGamesClientConfiguration Build() => new PlayGamesClientConfiguration { IsRequestingAuthCode = _requestAuthCode };
         }
     }
 }

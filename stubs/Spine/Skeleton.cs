@@ -21,11 +21,6 @@ namespace Spine
             _items.Add(item);
         }
 
-        public void Clear()
-        {
-            _items.Clear();
-        }
-
         public IEnumerator<T> GetEnumerator()
         {
             return _items.GetEnumerator();
@@ -299,8 +294,6 @@ namespace Spine
     /// </summary>
     public class TrackEntry
     {
-        public int TrackIndex { get; internal set; }
-
         public Animation Animation { get; internal set; }
 
         public bool Loop { get; internal set; }
@@ -310,11 +303,6 @@ namespace Spine
         public float TrackTime { get; internal set; }
 
         public TrackEntry Next { get; internal set; }
-
-        /// <summary>
-        /// True for a non-looping entry that has played to its end.
-        /// </summary>
-        public bool IsComplete { get { return !Loop && TrackTime >= Animation.Duration; } }
 
         public override string ToString()
         {
@@ -335,11 +323,6 @@ namespace Spine
             _data = data;
         }
 
-        /// <summary>
-        /// The current entry of each track (null for an empty track).
-        /// </summary>
-        public IReadOnlyList<TrackEntry> Tracks { get { return _tracks; } }
-
         public TrackEntry GetCurrent(int trackIndex)
         {
             return trackIndex < _tracks.Count ? _tracks[trackIndex] : null;
@@ -350,7 +333,7 @@ namespace Spine
         /// </summary>
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            var entry = NewEntry(trackIndex, animationName, loop, 0);
+            var entry = NewEntry(animationName, loop, 0);
             while (_tracks.Count <= trackIndex)
                 _tracks.Add(null);
             _tracks[trackIndex] = entry;
@@ -378,7 +361,7 @@ namespace Spine
                 else
                     delay += duration;
             }
-            var entry = NewEntry(trackIndex, animationName, loop, Math.Max(0, delay));
+            var entry = NewEntry(animationName, loop, Math.Max(0, delay));
             last.Next = entry;
             return entry;
         }
@@ -408,12 +391,12 @@ namespace Spine
             }
         }
 
-        private TrackEntry NewEntry(int trackIndex, string animationName, bool loop, float delay)
+        private TrackEntry NewEntry(string animationName, bool loop, float delay)
         {
             var animation = _data.FindAnimation(animationName);
             if (animation == null)
                 throw new ArgumentException("Animation not found: " + animationName, nameof(animationName));
-            return new TrackEntry { TrackIndex = trackIndex, Animation = animation, Loop = loop, Delay = delay };
+            return new TrackEntry { Animation = animation, Loop = loop, Delay = delay };
         }
     }
 }

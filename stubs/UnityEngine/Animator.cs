@@ -1,12 +1,12 @@
-// Stand-in for UnityEngine's Animator, AnimatorStateInfo and StateMachineBehaviour: records what
-// it is asked and replays host-set animation events and state behaviours.
+// Stand-in for UnityEngine's Animator, AnimatorStateInfo and StateMachineBehaviour: records its
+// parameters and replays host-set animation events and state behaviours.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     /// <summary>
-    /// Records parameters and triggers. States are names: a trigger enters the state of the same
+    /// Records parameters. States are names: a trigger enters the state of the same
     /// name, enabling enters <see cref="DefaultState"/>. Entering a state calls its behaviours'
     /// OnStateEnter and, after each event's (scaled) time, sends the event's method to this
     /// object's components, unless another state was entered meanwhile.
@@ -24,7 +24,6 @@ namespace UnityEngine
         public string DefaultState;
 
         public readonly Dictionary<string, object> Parameters = new Dictionary<string, object>();
-        public readonly List<string> Triggers = new List<string>();
 
         public string CurrentState { get; private set; }
 
@@ -44,13 +43,7 @@ namespace UnityEngine
 
         public void SetInteger(int id, int value) => Parameters[NameOf(id)] = value;
 
-        public void SetTrigger(int id) => SetTrigger(NameOf(id));
-
-        public void SetTrigger(string name)
-        {
-            Triggers.Add(name);
-            Play(name);
-        }
+        public void SetTrigger(int id) => Play(NameOf(id));
 
         public void Play(string stateName)
         {

@@ -65,16 +65,12 @@ namespace UnityEngine
     /// </summary>
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
-        public Rect rect { get; private set; }
-
         /// <summary>
         /// A sprite named after the texture (if any).
         /// </summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { name = texture != null ? texture.name : "", texture = texture, rect = rect };
+            return new Sprite { name = texture != null ? texture.name : "" };
         }
     }
 

@@ -14,11 +14,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A running routine; yielding it waits until it finishes.
+    /// A running routine.
     /// </summary>
     public sealed class Coroutine : YieldInstruction
     {
-        internal const int NextFrame = 0, Seconds = 1, EndOfFrame = 2, Nested = 3;
+        internal const int NextFrame = 0, Seconds = 1, EndOfFrame = 2;
         internal Component Owner;
         internal IEnumerator Routine;
         internal bool Done;
@@ -26,7 +26,6 @@ namespace UnityEngine
         internal double Until;
         internal int Frame;
         internal int Stamp;
-        internal readonly List<Coroutine> Waiters = new List<Coroutine>();
     }
 
     /// <summary>
@@ -81,47 +80,35 @@ namespace UnityEngine
         /// </summary>
         private static void Step(Coroutine co)
         {
-            while (!co.Done)
+            bool more;
+            try
             {
-                bool more;
-                try
-                {
-                    more = co.Routine.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                    more = false;
-                }
-                if (co.Done)
-                    return;
-                if (!more)
-                {
-                    Finish(co);
-                    return;
-                }
-                object current = co.Routine.Current;
-                co.Frame = FrameCount;
-                co.Stamp = ++_stamp;
-                co.Wait = Coroutine.NextFrame;
-                if (current is WaitForSeconds seconds)
-                {
-                    co.Wait = Coroutine.Seconds;
-                    co.Until = Time._time + seconds.Seconds;
-                }
-                else if (current is WaitForEndOfFrame)
-                {
-                    co.Wait = Coroutine.EndOfFrame;
-                }
-                else if (current is IEnumerator || current is Coroutine)
-                {
-                    Coroutine child = current as Coroutine ?? StartCoroutine(co.Owner, (IEnumerator)current);
-                    if (child == null || child.Done)
-                        continue;
-                    co.Wait = Coroutine.Nested;
-                    child.Waiters.Add(co);
-                }
+                more = co.Routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                more = false;
+            }
+            if (co.Done)
                 return;
+            if (!more)
+            {
+                Finish(co);
+                return;
+            }
+            object current = co.Routine.Current;
+            co.Frame = FrameCount;
+            co.Stamp = ++_stamp;
+            co.Wait = Coroutine.NextFrame;
+            if (current is WaitForSeconds seconds)
+            {
+                co.Wait = Coroutine.Seconds;
+                co.Until = Time._time + seconds.Seconds;
+            }
+            else if (current is WaitForEndOfFrame)
+            {
+                co.Wait = Coroutine.EndOfFrame;
             }
         }
 
@@ -129,11 +116,6 @@ namespace UnityEngine
         {
             co.Done = true;
             _coroutines.Remove(co);
-            foreach (Coroutine waiter in co.Waiters)
-            {
-                if (!waiter.Done)
-                    Step(waiter);
-            }
         }
 
         /// <summary>

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public static void LogError(object message) => Write("ERROR: ", message);
 
-        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
-
         /// <summary>
         /// The exception with its stack trace.
         /// </summary>

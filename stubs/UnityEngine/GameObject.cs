@@ -20,7 +20,7 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             _scene = EngineHost.CurrentScene;
@@ -28,13 +28,9 @@ namespace UnityEngine
             t._gameObject = this;
             _components.Add(t);
             EngineHost.Register(this);
-            foreach (Type type in components)
-                AddComponent(type);
         }
 
         public Transform transform => (Transform)_components[0];
-
-        public GameObject gameObject => this;
 
         public bool activeSelf => _activeSelf;
 

@@ -9,8 +9,6 @@ namespace UnityEngine
         internal static double _time;
         internal static double _unscaledTime;
 
-        public static float time => (float)_time;
-
         public static float unscaledTime => (float)_unscaledTime;
 
         public static float deltaTime { get; private set; }

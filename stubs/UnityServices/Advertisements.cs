@@ -1,5 +1,5 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): an ad is always ready and, when shown,
-// ends on the next frame, finished unless a test chose another result.
+// ends on the next frame, finished.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -27,17 +27,11 @@ namespace UnityEngine.Advertisements
     /// </summary>
     public static class Advertisement
     {
-        /// <summary>
-        /// Result of the next ad only (a test may set Failed or Skipped); back to Finished after it.
-        /// </summary>
-        public static ShowResult NextResult = ShowResult.Finished;
-
         public static bool IsReady(string placementId) => true;
 
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            ShowResult result = NextResult;
-            NextResult = ShowResult.Finished;
+            ShowResult result = ShowResult.Finished;
             Debug.Log("Advertisement.Show " + placementId + ": " + result);
             EngineHost.NextFrame(() => showOptions?.resultCallback?.Invoke(result));
         }

@@ -27,8 +27,6 @@ namespace UnityEngine.Analytics
     /// </summary>
     public enum AcquisitionType
     {
-        Soft,
-        Premium
     }
 
     /// <summary>
@@ -36,7 +34,6 @@ namespace UnityEngine.Analytics
     /// </summary>
     public enum AdvertisingNetwork
     {
-        None,
         UnityAds
     }
 

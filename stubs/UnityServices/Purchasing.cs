@@ -1,6 +1,5 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a store that lists the registered products with
 // a price and answers every purchase as unpaid, unless a test's own call makes the next one paid.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,9 +12,7 @@ namespace UnityEngine.Purchasing
     /// </summary>
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        Consumable
     }
 
     /// <summary>
@@ -23,11 +20,7 @@ namespace UnityEngine.Purchasing
     /// </summary>
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ProductUnavailable,
-        PaymentDeclined,
-        UserCancelled,
-        Unknown
+        PaymentDeclined
     }
 
     /// <summary>
@@ -35,7 +28,6 @@ namespace UnityEngine.Purchasing
     /// </summary>
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
         NoProductsAvailable
     }
 
@@ -44,8 +36,7 @@ namespace UnityEngine.Purchasing
     /// </summary>
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     /// <summary>
@@ -137,16 +128,9 @@ namespace UnityEngine.Purchasing
     }
 
     /// <summary>
-    /// Base of store modules.
-    /// </summary>
-    public abstract class AbstractPurchasingModule : IPurchasingModule
-    {
-    }
-
-    /// <summary>
     /// The default module.
     /// </summary>
-    public class StandardPurchasingModule : AbstractPurchasingModule
+    public class StandardPurchasingModule : IPurchasingModule
     {
         public static StandardPurchasingModule Instance() => new StandardPurchasingModule();
     }
@@ -191,7 +175,7 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> Products = new List<ProductDefinition>();
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
+        public static ConfigurationBuilder Instance(IPurchasingModule module) => new ConfigurationBuilder();
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {

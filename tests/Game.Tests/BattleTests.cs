@@ -24,8 +24,10 @@ namespace EvneTec.ForgingFighters.Tests
                 "OnVictory \"Reputation: 12\\nXP: 120\\nCoins: 90\"", "OnDefeat \"Reputation: -8\\nXP: 25\\nCoins: 15\"", "Value \"Dexterity 13\"" })
                 Assert.Contains(detail, screen);
 
-            Run("click Exit", "click Opponents");
+            // The lounge is loaded again (after a replay) and the list is still not asked for again.
+            Run("click Exit", "click Battles", "click Battle(Clone)[1]", "wait 30", "click Continue", "click Opponents");
 
+            Assert.Contains("BATTLE_REPLAY", Keys);
             Assert.Single(Keys, "OPPONENT_LIST");
             Assert.Equal(0, (int)Sent("OPPONENT_LIST")["REFRESH"]);
 

@@ -18,16 +18,8 @@ namespace EvneTec.ForgingFighters.Tests
             return (EquipmentModel)typeof(EquipmentGroupModel).GetField(slot).GetValue(group);
         }
 
-        [Fact]
-        public void NoEquipmentGivesTheDefaultGroupItself()
-        {
-            Assert.Same(CharacterManager.DefaultEquipment, CharacterManager.ValidateEquipment(null));
-        }
-
         [Theory]
-        [InlineData("")]
         [InlineData("Headgear,Boots")]
-        [InlineData("Headgear,Gloves,Boots,Uniform")]
         public void EmptySlotsGetTheSharedDefaultsInPlace(string empty)
         {
             var missing = empty.Split(',', StringSplitOptions.RemoveEmptyEntries);

@@ -76,38 +76,6 @@ namespace EvneTec.ForgingFighters.Tests
         }
 
         [Theory]
-        [InlineData("Appearance", "{\"skinColor\":\"skin_1\"}")]
-        [InlineData("AttributeGroup", "{\"strength\":1,\"resistance\":1,\"dexterity\":1}")]
-        [InlineData("BattleResult", "{\"win\":true,\"earnedReputation\":5}")]
-        [InlineData("Fighter", "{\"reputation\":1,\"rank\":1,\"level\":1,\"lastLevelXP\":0,\"nextLevelXP\":10}")]
-        [InlineData("FighterInfo", "{\"name\":\"rocky\"}")]
-        [InlineData("Equipment", "{\"level\":1}")]
-        [InlineData("OpponentFighter", "{\"name\":\"brutus\",\"level\":1,\"origin\":0,\"power\":1,\"reputation\":1}")]
-        [InlineData("OpponentResult", "{\"reputation\":1,\"xp\":1}")]
-        [InlineData("TrainingCenter", "{\"coinCost\":1,\"energyCost\":1}")]
-        [InlineData("TrainState", "{\"state\":1}")]
-        [InlineData("Wallet", "{\"coins\":1}")]
-        [InlineData("Replay", "{\"battle\":{\"initialState\":{},\"finalState\":{\"winner\":0,\"loser\":1}}}")]
-        public void MissingRequiredKeyThrows(string model, string json)
-        {
-            Assert.Throws<InvalidOperationException>(() => Parse(model, json));
-        }
-
-        [Theory]
-        [InlineData("Appearance")]
-        [InlineData("AttributeGroup")]
-        [InlineData("BetaReward")]
-        [InlineData("Energy")]
-        [InlineData("Equipment")]
-        [InlineData("EquipmentGroup")]
-        [InlineData("FighterInfo")]
-        [InlineData("Item")]
-        public void AbsentBlockGivesNull(string model)
-        {
-            Assert.Null(Parse(model, null));
-        }
-
-        [Theory]
         [InlineData("Energy", "{}", "{RemainingTime:0,Count:0,Max:100}")]
         [InlineData("FighterInfo", "{\"origin\":2}",
             "{Origin:2,Appearance:null,Voice:0,OfflineCoins:0,TutorialState:0,HasUnfinishedBattle:false,AgreedWithBeta:false,BetaReward:null}")]

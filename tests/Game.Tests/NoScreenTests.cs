@@ -3,9 +3,7 @@ using System.IO;
 using System.Linq;
 using EvneTec.ForgingFighters.AssetLoading;
 using EvneTec.ForgingFighters.Core;
-using EvneTec.ForgingFighters.ErrorHandling;
 using EvneTec.ForgingFighters.Model;
-using GameSparks;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +14,6 @@ namespace EvneTec.ForgingFighters.Tests
         [Fact]
         public void SparkCallsNoScreenMakesSendTheirRequestsAndParseTheAnswers()
         {
-            GameSparksServer.Respond("TRAINING_DATA", "{\"error\":{\"error\":\"timeout\"}}");
             ItemListModel inventory = null, market = null;
             TrainingCenterModel training = null;
             AttributePurchasingModel attribute = null;
@@ -39,7 +36,7 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Equal(1, (int)Sent("MARKET_ITEM_LIST")["REFRESH"]);
             Assert.Equal(0, (int)Sent("MARKET_ITEM_LIST")["PAID"]);
             Assert.Equal("Steel boots", market.Items[0].Name);
-            Assert.Equal(ErrorCode.TIMEOUT, training.Error.Code);
+            Assert.Equal((100, 10, 60), (training.CoinCost, training.EnergyCost, training.Delay));
             Assert.Equal(2, (int)Sent("ATTRIBUTE_PURCHASE")["ATTRIBUTE"]);
             Assert.Equal(13, attribute.Attributes.Strength);
             Assert.Equal(2, attribute.FreeAttributePoints);

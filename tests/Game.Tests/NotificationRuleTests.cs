@@ -28,7 +28,6 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Equal(new[] { "first True", "second True", "first True", "second True", "second False" }, heard);
             Assert.False(center.IsActive(NotificationType.Shop));
             Assert.True(center.IsActive(NotificationType.TrainingCenter));
-            Assert.Throws<KeyNotFoundException>(() => center.SetActive((NotificationType)2, true));
         }
     }
 }

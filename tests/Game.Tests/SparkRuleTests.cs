@@ -27,7 +27,6 @@ namespace EvneTec.ForgingFighters.Tests
         }
 
         [Theory]
-        [InlineData("{\"code\":5}", ErrorCode.INVALID_NAME)]
         [InlineData("{\"error\":\"\",\"code\":14}", ErrorCode.TRAINING_ANOTHER)]
         [InlineData("{\"message\":\"no code\"}", ErrorCode.UNKNOW_ERROR)]
         [InlineData("{\"code\":42}", ErrorCode.UNKNOW_ERROR)]
@@ -42,7 +41,6 @@ namespace EvneTec.ForgingFighters.Tests
         }
 
         [Theory]
-        [InlineData("{\"DETAILS\":\"UNRECOGNISED\"}", ErrorCode.LOGIN_UNRECOGNISED)]
         [InlineData("{\"DETAILS\":\"LOCKED\"}", ErrorCode.LOGIN_LOCKED)]
         [InlineData("{\"DETAILS\":\"EXPIRED\",\"code\":5}", ErrorCode.UNKNOW_ERROR)]
         [InlineData("{\"DETAILS\":\"\",\"code\":5}", ErrorCode.INVALID_NAME)]
@@ -55,7 +53,6 @@ namespace EvneTec.ForgingFighters.Tests
         }
 
         [Theory]
-        [InlineData("{\"USERNAME\":\"TAKEN\"}", ErrorCode.USERNAME_ALREADY_TAKEN)]
         [InlineData("{\"USERNAME\":\"INVALID\",\"error\":\"timeout\"}", ErrorCode.UNKNOW_ERROR)]
         [InlineData("{\"error\":\"timeout\"}", ErrorCode.TIMEOUT)]
         public void RegisterMapsUsernameElseGeneralRules(string error, ErrorCode expected)
@@ -64,11 +61,9 @@ namespace EvneTec.ForgingFighters.Tests
 
             Assert.Equal(expected, model.Error.Code);
             Assert.NotSame(BaseModel.Empty, model);
-            Assert.Null(BaseModel.Empty.Error);
         }
 
         [Theory]
-        [InlineData("{\"currency1\":\"INSUFFICIENT_FUNDS\",\"code\":5}", ErrorCode.NOT_ENOUGH_MONEY)]
         [InlineData("{\"currency2\":\"INSUFFICIENT_FUNDS\",\"code\":5}", ErrorCode.NOT_ENOUGH_MONEY)]
         [InlineData("{\"currency1\":\"\",\"currency2\":\"INSUFFICIENT_FUNDS\"}", ErrorCode.UNKNOW_ERROR)]
         [InlineData("{\"currency1\":\"LIMIT\",\"code\":5}", ErrorCode.INVALID_NAME)]

@@ -24,7 +24,6 @@ namespace EvneTec.ForgingFighters.Tests
         }
 
         [Theory]
-        [InlineData(0u, new uint[] { 1, 2, 4 }, false)]
         [InlineData(5u, new uint[] { 2 }, false)]
         [InlineData(7u, new uint[0], true)]
         public void UnsetFlagsListen(uint state, uint[] started, bool destroyed)

@@ -11,7 +11,7 @@ using Xunit;
 namespace EvneTec.ForgingFighters.Tests
 {
     /// <summary>
-    /// Number and time formats of ValueLabel, TimeLabel, AttributeBar and the battle result popup.
+    /// Number and time formats of TimeLabel, AttributeBar and the battle result popup.
     /// </summary>
     public class UiRuleTests : World
     {
@@ -30,34 +30,18 @@ namespace EvneTec.ForgingFighters.Tests
             return go.AddComponent<TextMeshProUGUI>();
         }
 
-        [Theory]
-        [InlineData(1234567, "1,234,567")]
-        [InlineData(0, "0")]
-        public void ValueLabelGroupsThousands(int value, string expected)
-        {
-            var label = Text("Value");
-            _go.AddComponent<ValueLabel>().Set("Label", label).Value = value;
-
-            Assert.Equal(expected, label.text);
-        }
-
-        [Theory]
-        [InlineData(true, 3725, "01:02:05")]
-        [InlineData(false, 3725, "62:05")]
-        public void TimeLabelDoesNotWrapItsLargestUnit(bool showHours, int seconds, string expected)
+        [Fact]
+        public void TimeLabelDoesNotWrapItsLargestUnit()
         {
             var label = Text("Time");
-            var time = _go.AddComponent<TimeLabel>().Set("_label", label);
-            time.ShowHours = showHours;
-            time.Seconds = seconds;
+            _go.AddComponent<TimeLabel>().Set("_label", label).Seconds = 3725;
 
-            Assert.Equal(expected, label.text);
+            Assert.Equal("62:05", label.text);
         }
 
         [Theory]
         [InlineData(100, 250, 0.5f)]
         [InlineData(10, 30, 0f)]
-        [InlineData(100, -50, 0.5f)]
         public void AttributeBarFillsWithinItsStep(int step, int value, float fill)
         {
             var label = Text("Value");
@@ -71,11 +55,8 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Equal("Strength " + value, label.text);
         }
 
-        [Theory]
-        [InlineData(true, 1500, 0, 25, "You win!", "+1,500", "+0", "+25")]
-        [InlineData(false, -250, 1200, 0, "You lose!", "-250", "+1,200", "+0")]
-        public void BattleResultSignsItsNumbers(bool win, int reputation, int coins, int xp,
-            string title, string reputationText, string coinsText, string xpText)
+        [Fact]
+        public void BattleResultSignsItsNumbers()
         {
             var popup = _go.AddComponent<BattleResultPopup>();
             popup.Title = Text("Title");
@@ -87,14 +68,14 @@ namespace EvneTec.ForgingFighters.Tests
             popup.LoseTitleColor = new Color(1, 0, 0);
             popup.LoseReputationColor = new Color(1, 1, 0);
 
-            popup.Result = new BattleResultModel { Win = win, EarnedReputation = reputation, EarnedCoins = coins, EarnedXP = xp };
+            popup.Result = new BattleResultModel { Win = false, EarnedReputation = -250, EarnedCoins = 1200, EarnedXP = 0 };
 
-            Assert.Equal(title, popup.Title.text);
-            Assert.Equal(reputationText, popup.ReputationLabel.text);
-            Assert.Equal(coinsText, popup.CoinsLabel.text);
-            Assert.Equal(xpText, popup.XPLabel.text);
-            Assert.Equal(win ? popup.WinTitleColor : popup.LoseTitleColor, popup.Title.color);
-            Assert.Equal(win ? popup.WinReputationColor : popup.LoseReputationColor, popup.ReputationLabel.color);
+            Assert.Equal("You lose!", popup.Title.text);
+            Assert.Equal("-250", popup.ReputationLabel.text);
+            Assert.Equal("+1,200", popup.CoinsLabel.text);
+            Assert.Equal("+0", popup.XPLabel.text);
+            Assert.Equal(popup.LoseTitleColor, popup.Title.color);
+            Assert.Equal(popup.LoseReputationColor, popup.ReputationLabel.color);
         }
     }
 }

@@ -22,23 +22,24 @@ namespace EvneTec.Infra.Core
         }
 
         /// <summary>
-        /// On the music channel the clip loops and b restarts it when it is already playing. On the
-        /// sound effects channel b makes the clip the looping track (ambiance); else it plays once.
+        /// On the music channel the clip loops and restartOrLoop restarts it when it is already
+        /// playing. On the sound effects channel restartOrLoop makes the clip the looping track
+        /// (ambiance); else it plays once.
         /// </summary>
-        public void Play(AudioClip clip, bool b = false)
+        public void Play(AudioClip clip, bool restartOrLoop = false)
         {
             if (clip == null)
             {
                 return;
             }
 
-            if (!_isMusic && !b)
+            if (!_isMusic && !restartOrLoop)
             {
                 _source.PlayOneShot(clip);
                 return;
             }
 
-            if (_isMusic && !b && _source.clip == clip && _source.isPlaying)
+            if (_isMusic && !restartOrLoop && _source.clip == clip && _source.isPlaying)
             {
                 return;
             }

@@ -1,4 +1,3 @@
-using EvneTec.Infra.Core;
 using UnityEngine;
 
 namespace EvneTec.Infra.Scene
@@ -9,14 +8,10 @@ namespace EvneTec.Infra.Scene
     public class SceneController : MonoBehaviour
     {
         /// <summary>
-        /// Hides the loading screen that LoadScene may have shown.
+        /// The scene is ready to be seen; no loading screen waits for it here.
         /// </summary>
         protected void Ready()
         {
-            if (Flipflop.Instance)
-            {
-                Flipflop.Instance.SceneReady();
-            }
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Canvas and CanvasGroup (UI module): a UI root and a group's alpha/interactable state.
+// Stand-in for UnityEngine's Canvas and CanvasGroup (UI module): a UI root and a group's interactable state.
 namespace UnityEngine
 {
     /// <summary>
@@ -14,12 +14,6 @@ namespace UnityEngine
     /// </summary>
     public sealed class CanvasGroup : Behaviour
     {
-        public float alpha { get; set; } = 1f;
-
         public bool interactable { get; set; } = true;
-
-        public bool blocksRaycasts { get; set; } = true;
-
-        public bool ignoreParentGroups { get; set; }
     }
 }

@@ -14,8 +14,7 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
 
         /// <summary>
-        /// True when the control is interactable and no enclosing CanvasGroup blocks it (a group
-        /// with ignoreParentGroups stops the search upwards).
+        /// True when the control is interactable and no enclosing CanvasGroup blocks it.
         /// </summary>
         public bool IsInteractable()
         {
@@ -24,12 +23,8 @@ namespace UnityEngine.UI
             for (var t = transform; t != null; t = t.parent)
             {
                 var group = t.GetComponent<CanvasGroup>();
-                if (group == null)
-                    continue;
-                if (!group.interactable)
+                if (group != null && !group.interactable)
                     return false;
-                if (group.ignoreParentGroups)
-                    break;
             }
             return true;
         }
@@ -78,8 +73,7 @@ namespace UnityEngine.UI
 
     /// <summary>
     /// An on/off control; <see cref="onValueChanged"/> is raised only when the value changes. In a
-    /// group, turning one on turns the others off, and the last one on cannot be turned off unless
-    /// the group allows it.
+    /// group, turning one on turns the others off, and the last one on cannot be turned off.
     /// </summary>
     public class Toggle : Selectable
     {
@@ -99,7 +93,7 @@ namespace UnityEngine.UI
         public bool isOn
         {
             get { return _isOn; }
-            set { Set(value, true); }
+            set { Set(value); }
         }
 
         public ToggleGroup group
@@ -118,11 +112,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            Set(value, false);
-        }
-
         /// <summary>
         /// The player's click: flips the value unless the toggle cannot be used. Returns whether it could.
         /// </summary>
@@ -134,18 +123,18 @@ namespace UnityEngine.UI
             return true;
         }
 
-        private void Set(bool value, bool sendCallback)
+        private void Set(bool value)
         {
             if (_isOn == value)
                 return;
             var previous = _isOn;
             _isOn = value;
-            if (_group != null && (_isOn || (!_group.AnyTogglesOn() && !_group.allowSwitchOff)))
+            if (_group != null && (_isOn || !_group.AnyTogglesOn()))
             {
                 _isOn = true;
-                _group.NotifyToggleOn(this, sendCallback);
+                _group.NotifyToggleOn(this);
             }
-            if (previous != _isOn && sendCallback)
+            if (previous != _isOn)
                 onValueChanged.Invoke(_isOn);
         }
 
@@ -161,8 +150,6 @@ namespace UnityEngine.UI
     /// </summary>
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff;
-
         private readonly List<Toggle> _toggles = new List<Toggle>();
 
         internal void RegisterToggle(Toggle toggle)
@@ -179,20 +166,16 @@ namespace UnityEngine.UI
         /// <summary>
         /// Turns every other toggle of the group off.
         /// </summary>
-        public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
+        internal void NotifyToggleOn(Toggle toggle)
         {
             foreach (var other in _toggles.ToArray())
             {
-                if (other == toggle)
-                    continue;
-                if (sendCallback)
+                if (other != toggle)
                     other.isOn = false;
-                else
-                    other.SetIsOnWithoutNotify(false);
             }
         }
 
-        public bool AnyTogglesOn()
+        internal bool AnyTogglesOn()
         {
             return _toggles.Exists(t => t.isOn);
         }
