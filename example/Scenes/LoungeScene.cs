@@ -245,6 +245,7 @@ namespace EvneTec.ForgingFighters.Example.Scenes
             controller.ListArrived.AddListener(list.OnListArrived);
             controller.ListCleared.AddListener(list.ClearList);
             list.ItemSelected.AddListener(controller.Select);
+            Ui.Button("Replay", screen.gameObject, controller.Replay, "Replay");
             Ui.Button("Clear", screen.gameObject, controller.Clear, "Clear");
             return screen;
         }

@@ -47,6 +47,8 @@ namespace EvneTec.ForgingFighters.Example.Scenes
             var flipflop = Ui.Go("Flipflop").AddComponent<Flipflop>();
             flipflop.PopupLayer = Ui.Go("Popups", flipflop.gameObject).transform;
             flipflop.InfoPopupPrefab = Assets.InfoPopup;
+            flipflop.LoadingScreen = Ui.Go("Loading", flipflop.gameObject, false);
+            Ui.Text("Label", flipflop.LoadingScreen, "Loading...");
 
             var gameUi = Ui.Go("GameUI").AddComponent<GameUI>();
             gameUi.TooltipPrefab = Assets.Tooltip;

@@ -33,7 +33,6 @@ namespace EvneTec.ForgingFighters.OfflineBattles
             if (model.Error == null)
             {
                 ListArrived.Invoke(model);
-                _listShown = true;
             }
             else
             {
@@ -41,19 +40,20 @@ namespace EvneTec.ForgingFighters.OfflineBattles
             }
         }
 
-        private bool _listShown;
+        private IBattleItemModel _selectedModel;
 
-        /// <summary>
-        /// Plays the selected battle's replay; the entry selected while the list is being shown is
-        /// skipped, so opening the list does not start a replay.
-        /// </summary>
         public void Select(IBattleItemModel model)
         {
-            if (!_listShown)
-                return;
+            _selectedModel = model;
+        }
 
+        /// <summary>
+        /// Plays the selected battle's replay.
+        /// </summary>
+        public void Replay()
+        {
             Game.Instance.WaitingForServer(true);
-            Spark.Replay(model.ID, OnReplayReady);
+            Spark.Replay(_selectedModel.ID, OnReplayReady);
         }
 
         void OnReplayReady(ReplayModel model)

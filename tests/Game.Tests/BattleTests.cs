@@ -25,7 +25,7 @@ namespace EvneTec.ForgingFighters.Tests
                 Assert.Contains(detail, screen);
 
             // The lounge is loaded again (after a replay) and the list is still not asked for again.
-            Run("click Exit", "click Battles", "click Battle(Clone)[1]", "wait 30", "click Continue", "click Opponents");
+            Run("click Exit", "click Battles", "click Replay", "wait 30", "click Continue", "click Opponents");
 
             Assert.Contains("BATTLE_REPLAY", Keys);
             Assert.Single(Keys, "OPPONENT_LIST");
@@ -122,11 +122,17 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Contains("Challenger \"hugo\"", screen);
             Assert.Contains("Result \"Win\"", screen);
 
-            screen = Run("click Battle(Clone)[1]", "show");
+            screen = Run("click Replay", "show");
+
+            Assert.Equal("5c0f0000000000000000e001", (string)Sent("BATTLE_REPLAY")["ID"]);
+            Assert.Equal("Battle", SceneManager.ActiveScene);
+            Assert.Contains("Name \"vera\"", screen);
+
+            Start(false);
+            Run("click Battles", "click Battle(Clone)[1]", "click Replay");
 
             Assert.Equal("5c0f0000000000000000e002", (string)Sent("BATTLE_REPLAY")["ID"]);
             Assert.Equal("Battle", SceneManager.ActiveScene);
-            Assert.Contains("Name \"vera\"", screen);
 
             Start(false);
             screen = Run("click Battles", "click Clear", "show");
@@ -139,14 +145,14 @@ namespace EvneTec.ForgingFighters.Tests
         public void FirstBattleEndGivesTheInitialInventoryOnce()
         {
             Start(false);
-            Run("click Battles", "click Battle(Clone)[1]", "wait 30", "click Continue");
+            Run("click Battles", "click Replay", "wait 30", "click Continue");
 
             Assert.Equal("Lounge", SceneManager.ActiveScene);
             Assert.Contains("TUTORIAL_INITIAL_INVENTORY", Keys);
             Assert.Equal(1, Run("show").Split("Badge <icons/badge>").Length - 1);
             Assert.True(Game.Instance.Notification.IsActive(Notification.NotificationType.Shop));
 
-            Run("click Battles", "click Battle(Clone)[1]", "wait 30", "click Continue");
+            Run("click Battles", "click Replay", "wait 30", "click Continue");
 
             Assert.Single(Keys, "TUTORIAL_INITIAL_INVENTORY");
         }

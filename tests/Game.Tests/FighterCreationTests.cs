@@ -55,5 +55,17 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Contains("Analytics customization_appearance:", output);
             Assert.Equal("Lounge", SceneManager.ActiveScene);
         }
+
+        [Fact]
+        public void FailedCreationDataKeepsTheLoadingScreenUp()
+        {
+            var account = (JObject)Answer(".AccountDetailsRequest");
+            ((JObject)account["scriptData"]).Remove("fighterInfo");
+            Start(false, ".AccountDetailsRequest " + account, "FIGHTER_CREATION_DATA {\"error\":{\"code\":2}}");
+            string screen = Run("show");
+
+            Assert.Contains("Message \"Something is really wrong!\\nERROR_CODE: 2\"", screen);
+            Assert.Contains("  Loading", screen);
+        }
     }
 }

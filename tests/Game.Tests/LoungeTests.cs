@@ -31,6 +31,7 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Contains("Value \"80\"", screen);
             Assert.Contains("Refill \"01:5", screen);
             Assert.Contains("Background <backgrounds/lounge_0>", screen);
+            Assert.DoesNotContain("Loading", screen);
             Assert.Equal("music/lounge", Flipflop.Instance.MusicSource.clip.name);
             Assert.True(Flipflop.Instance.MusicSource.isPlaying);
 

@@ -18,6 +18,10 @@ namespace EvneTec.Infra.Core
         public Transform PopupLayer;
         public InfoPopup InfoPopupPrefab;
         /// <summary>
+        /// Optional; shown by LoadScene until the new scene's controller is ready.
+        /// </summary>
+        public GameObject LoadingScreen;
+        /// <summary>
         /// Optional; made in Awake when not set.
         /// </summary>
         public AudioSource MusicSource;
@@ -69,12 +73,24 @@ namespace EvneTec.Infra.Core
         }
 
         /// <summary>
-        /// Loads the scene in place of the current one. No loading screen is set here, so
-        /// showLoading shows nothing.
+        /// Loads the scene in place of the current one, showing the loading screen when
+        /// showLoading is set.
         /// </summary>
         public static void LoadScene(SceneField scene, bool showLoading = true)
         {
+            if (showLoading && Instance.LoadingScreen != null)
+            {
+                Instance.LoadingScreen.SetActive(true);
+            }
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene.SceneName);
+        }
+
+        internal void SceneReady()
+        {
+            if (LoadingScreen != null)
+            {
+                LoadingScreen.SetActive(false);
+            }
         }
 
         public static void Exit()

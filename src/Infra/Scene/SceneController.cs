@@ -1,3 +1,4 @@
+using EvneTec.Infra.Core;
 using UnityEngine;
 
 namespace EvneTec.Infra.Scene
@@ -8,10 +9,14 @@ namespace EvneTec.Infra.Scene
     public class SceneController : MonoBehaviour
     {
         /// <summary>
-        /// The scene is ready to be seen; no loading screen waits for it here.
+        /// Hides the loading screen that LoadScene may have shown.
         /// </summary>
         protected void Ready()
         {
+            if (Flipflop.Instance)
+            {
+                Flipflop.Instance.SceneReady();
+            }
         }
     }
 }
