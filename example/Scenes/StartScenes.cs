@@ -62,7 +62,7 @@ namespace EvneTec.ForgingFighters.Example.Scenes
             game.OnWaitingForServer.AddListener(gameUi.WaitingForServer);
             game.OnError.AddListener(gameUi.ShowError);
 
-            Ui.Go("AchievementManager").AddComponent<AchievementManager>();
+            Ui.Add<AchievementManager>("AchievementManager", game.gameObject);
             Ui.Go("ConsoleProRemoteServer").AddComponent<ConsoleProRemoteServer>();
         }
 

@@ -6,13 +6,18 @@ namespace EvneTec.ForgingFighters.Achievements
 {
     /// <summary>
     /// Shows a popup for each achievement the GameSparks server reports as earned while the
-    /// listener stays registered.
+    /// manager lives.
     /// </summary>
     public class AchievementManager : MonoBehaviour
     {
         private void Awake()
         {
             AchievementEarnedMessage.Listener += OnAchievementEarned;
+        }
+
+        private void OnDestroy()
+        {
+            AchievementEarnedMessage.Listener -= OnAchievementEarned;
         }
 
         private void OnAchievementEarned(AchievementEarnedMessage message)

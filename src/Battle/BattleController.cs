@@ -126,13 +126,10 @@ namespace EvneTec.ForgingFighters.Battle
                 // and 1 face each other.
                 action.Act(Fighters[step.Owner], Fighters[(step.Owner + 1) % Fighters.Length], step);
 
-                // delta is read once per step and reused on every frame, so frame-rate changes
-                // within a step are not reflected.
-                float delta = Time.deltaTime;
-
+                // Each frame advances the action by its own delta.
                 while (action.IsExecuting && !action.CanReact)
                 {
-                    action.Step(delta);
+                    action.Step(Time.deltaTime);
                     yield return null;
                 }
 

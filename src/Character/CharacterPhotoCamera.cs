@@ -13,6 +13,8 @@ namespace EvneTec.ForgingFighters.Character {
 
         RenderTexture _texture;
         Transform _parent;
+        int _pending;
+        bool _busy;
 
         /// <summary>
         /// Keeps the original parent so the camera can be put back after each photo.
@@ -28,13 +30,19 @@ namespace EvneTec.ForgingFighters.Character {
         }
 
         public void TakePicture(SkeletonAnimation character, Action<Texture2D> complete) {
-            // The object must be active for the coroutine to run. It is deactivated again at the
-            // end.
+            // The object must be active for the coroutine to run. It is deactivated again once no
+            // photo is pending.
             gameObject.SetActive(true);
+            _pending++;
             StartCoroutine(DoTakePicture(character, complete));
         }
 
         IEnumerator DoTakePicture(SkeletonAnimation character, Action<Texture2D> complete) {
+            // Photos asked for in the same frame share the one camera, so each waits its turn.
+            while (_busy) {
+                yield return null;
+            }
+            _busy = true;
             Camera.rect = Rect;
 
             // Parented to the character at its origin with unit scale, so the framing follows the
@@ -52,8 +60,11 @@ namespace EvneTec.ForgingFighters.Character {
             complete?.Invoke(texture);
             
             transform.SetParent(_parent, false);
+            _busy = false;
             
-            gameObject.SetActive(false);
+            if (--_pending == 0) {
+                gameObject.SetActive(false);
+            }
         }
 
         Texture2D ToTexture2D(RenderTexture rTex) {

@@ -133,6 +133,12 @@ namespace EvneTec.ForgingFighters.Character
         {
             PhotoCamera.TakePicture(model.Animation, texture =>
             {
+                // The previous photo is replaced, so its sprite and texture are released.
+                if (model.Picture != null)
+                {
+                    Destroy(model.Picture.texture);
+                    Destroy(model.Picture);
+                }
                 model.Picture = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero, 100f);
                 model.Animation.AnimationState.AddAnimation(0, ActionAnimation.Animations[ActionID.Idle].Name, true, 0);
             });

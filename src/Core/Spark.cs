@@ -845,9 +845,7 @@ namespace EvneTec.ForgingFighters.Core
                         return;
                     }
 
-                    // On failure nothing reaches the callback; the error is logged under BaseModel
-                    // and the HideHeadgearModel callback is never called.
-                    LogError<BaseModel>(HideHeadgearKey, response, (Action<BaseModel>)null);
+                    LogError<HideHeadgearModel>(HideHeadgearKey, response, callback);
                 });
         }
         #endregion

@@ -28,7 +28,7 @@ namespace EvneTec.ForgingFighters.Model
             return new TrainStateModel {
                 State = (TrainState)(data.GetInt("state") ?? 0),
                 RemainingTime = data.GetInt("remainingTime") ?? 0,
-                Attribute = (FighterAttribute)data.GetInt("attribute"),
+                Attribute = (FighterAttribute)(data.GetInt("attribute") ?? 0),
             };
         }
     }

@@ -120,10 +120,6 @@ namespace EvneTec.ForgingFighters.OpponentList
                 energy.Count -= _lastList.EnergyCost;
                 fighter.Energy = energy;
             }
-
-            // The cache is cleared so returning from the battle fetches a fresh list, since the
-            // one just used is spent.
-            _lastList = null;
         }
 
         void OnBattleReady(BattleModel model)
@@ -134,6 +130,9 @@ namespace EvneTec.ForgingFighters.OpponentList
                 OnError.Invoke(model.Error);
                 return;
             }
+            // The cache is cleared once the battle is entered, so returning from it fetches a
+            // fresh list, since the one just used is spent; a failed entry keeps it.
+            _lastList = null;
             EnterBattleComponent.Enter(model);
         }
     }

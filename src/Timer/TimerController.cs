@@ -68,14 +68,14 @@ namespace EvneTec.ForgingFighters.Timer
 
         private void OnDisable()
         {
+            // Remembers when disabling began, so OnEnable can subtract the time spent hidden.
+            _disabledTime = Time.unscaledTime;
+
             if (_stopped)
             {
                 return;
             }
 
-            // Remembers when disabling began, only if the timer was running, so OnEnable can
-            // subtract the time spent hidden.
-            _disabledTime = Time.unscaledTime;
             _stopped = true;
         }
         

@@ -27,7 +27,17 @@ namespace EvneTec.ForgingFighters.UI
 		{
 			// Any failed store purchase shows a generic purchasing error; the product and reason
 			// are not displayed.
-			Game.Instance.StoreManager.PurchaseFail += (product, reason) => { ShowError(Error.GetError(ErrorCode.IAP_PURCHASING_FAILED)); };
+			Game.Instance.StoreManager.PurchaseFail += OnPurchaseFail;
+		}
+
+		private void OnDestroy()
+		{
+			Game.Instance.StoreManager.PurchaseFail -= OnPurchaseFail;
+		}
+
+		private void OnPurchaseFail(Product product, PurchaseFailureReason reason)
+		{
+			ShowError(Error.GetError(ErrorCode.IAP_PURCHASING_FAILED));
 		}
 
 		public static Tooltip ShowTooltip(string text, Vector2 position, TooltipDetailSide side)

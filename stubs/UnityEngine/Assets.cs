@@ -70,8 +70,10 @@ namespace UnityEngine
         /// </summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { name = texture != null ? texture.name : "" };
+            return new Sprite { name = texture != null ? texture.name : "", texture = texture };
         }
+
+        public Texture2D texture { get; private set; }
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ namespace EvneTec.ForgingFighters.Tests
             Assert.Contains("Prize \"+3 attribute points\"", screen);
             Assert.Contains("Fill <ui/health_fill> fill 0.00", screen);
             var sounds = Flipflop.Instance.SoundEffectsSource.OneShots.Select(c => c.name).ToList();
-            foreach (string sound in new[] { "sfx/steps", "sfx/dodge", "sfx/critical_punch" })
+            foreach (string sound in new[] { "sfx/steps", "sfx/dodge", "sfx/critical_punch", "sfx/win" })
                 Assert.Contains(sound, sounds);
             var voices = Object.FindObjectOfType<Battle.BattleFighterController>().Voice.AudioSource.OneShots;
             Assert.Contains(voices, c => c.name.StartsWith("voices/male_"));
@@ -97,6 +97,51 @@ namespace EvneTec.ForgingFighters.Tests
             Run("click OK", "click Continue");
 
             Assert.Equal("Lounge", SceneManager.ActiveScene);
+        }
+
+        [Fact]
+        public void EachFrameOfAStepAdvancesItByItsOwnDelta()
+        {
+            Start(false);
+            Run("click Opponents", "click Fight");
+            var sounds = Flipflop.Instance.SoundEffectsSource.OneShots;
+            while (!sounds.Exists(c => c.name == "sfx/steps"))
+                EngineHost.Tick(1f / 30);
+
+            // The sprint (0.6 s) began on a short frame; longer frames finish it and start the attack.
+            for (int i = 0; i < 3; i++)
+                EngineHost.Tick(0.3f);
+
+            Assert.Contains(sounds, c => c.name.StartsWith("sfx/swing"));
+        }
+
+        [Fact]
+        public void FailedBattleEntryKeepsTheListForARefresh()
+        {
+            Start(false, "BATTLE {\"error\":{\"code\":2}}");
+            string screen = Run("click Opponents", "click Fight", "show");
+
+            Assert.Contains("Message \"Something is really wrong!\\nERROR_CODE: 2\"", screen);
+
+            Run("click OK", "click Refresh");
+
+            Assert.Equal(1, (int)Sent("OPPONENT_LIST")["REFRESH"]);
+        }
+
+        [Fact]
+        public void PhotosAskedForInOneFrameEachArrive()
+        {
+            Start(false);
+            var pool = Game.Instance.CharacterManager.CharacterPool;
+            Texture2D first = null, second = null;
+
+            pool.PhotoCamera.TakePicture(pool.Fighter.Animation, t => first = t);
+            pool.PhotoCamera.TakePicture(pool.Fighter.Animation, t => second = t);
+            Run("wait 1");
+
+            Assert.NotNull(first);
+            Assert.NotNull(second);
+            Assert.False(pool.PhotoCamera.gameObject.activeSelf);
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using EvneTec.ForgingFighters.Core;
 using EvneTec.ForgingFighters.Lounge;
 using EvneTec.ForgingFighters.Model;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +51,17 @@ namespace EvneTec.ForgingFighters.Tests
             Run("click Exit");
 
             Assert.Equal("idle", fighter.AnimationState.GetCurrent(0).Animation.Name);
+        }
+
+        [Fact]
+        public void IdleTrainingStateWithoutAnAttributeIsRead()
+        {
+            var data = Answer("FIGHTER_DATA");
+            ((JObject)data["scriptData"]["result"]["trainingState"]).Remove("attribute");
+            Start(false, "FIGHTER_DATA " + data.ToString(Formatting.None));
+
+            Assert.Equal(TrainState.Idle, Game.Instance.Fighter.Model.TrainingState.State);
+            Assert.Contains("Strength [button] <icons/strength>", Run("click Train", "show"));
         }
     }
 }

@@ -17,6 +17,7 @@ namespace EvneTec.ForgingFighters.Battle.UI {
             // The prefab text is a format string, and {0} receives the name. Calling this twice
             // would format text that is already formatted.
             Label.text = string.Format(Label.text, fighterName);
+            Flipflop.SoundEffects.Play(isVictory ? WinSound : LoseSound);
 
             Flipflop.Music.FadeTo(1f, 0.5f);
         }
