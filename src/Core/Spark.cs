@@ -42,7 +42,7 @@ namespace EvneTec.ForgingFighters.Core
         private static readonly string ShopItemListKey = "SHOP_ITEM_LIST";
         private static readonly string MarketItemListKey = "MARKET_ITEM_LIST";
         private static readonly string MarketItemPurchaseKey = "MARKET_ITEM_PURCHASE";
-        private static readonly string TrainingDatatKey = "TRAINING_DATA";
+        private static readonly string TrainingDataKey = "TRAINING_DATA";
         private static readonly string TrainingStartKey = "TRAINING_START";
         private static readonly string TrainingCheckKey = "TRAINING_CHECK";
         private static readonly string TrainingFinishKey = "TRAINING_FINISH";
@@ -104,7 +104,7 @@ namespace EvneTec.ForgingFighters.Core
         /// <summary>
         /// Turns a failed response into a model that carries only an Error and hands it to the
         /// callback. When "error" is absent or empty, the numeric "code" is cast straight to
-        /// ErrorCode. When no code is present either, 99999 is used. When "error" is present, only
+        /// ErrorCode. When no code is present either, UNKNOW_ERROR is used. When "error" is present, only
         /// "timeout" gets its own code and every other string becomes UNKNOW_ERROR. If callback is
         /// null the failure is only written to the log.
         /// </summary>
@@ -122,7 +122,7 @@ namespace EvneTec.ForgingFighters.Core
             {
                 // The cast does not check whether the number is a defined ErrorCode; a server code
                 // outside the enum reaches Error.GetError as a raw value and falls back there.
-                code = (ErrorCode)(data.GetInt("code") ?? 99999);
+                code = (ErrorCode)(data.GetInt("code") ?? (int)ErrorCode.UNKNOW_ERROR);
             }
             else
             {
@@ -695,17 +695,17 @@ namespace EvneTec.ForgingFighters.Core
 
         public static void GetTrainingData(Action<TrainingCenterModel> callback)
         {
-            new LogEventRequest().SetEventKey(TrainingDatatKey)
+            new LogEventRequest().SetEventKey(TrainingDataKey)
                 .Send((response) =>
                 {
                     if (!response.HasErrors)
                     {
-                        LogSuccess(TrainingDatatKey, response);
+                        LogSuccess(TrainingDataKey, response);
                         if (callback != null)
                             callback(TrainingCenterModel.FromData(response.ScriptData.GetGSData("result")));
                         return;
                     }
-                    LogError<TrainingCenterModel>(TrainingDatatKey, response, callback);
+                    LogError<TrainingCenterModel>(TrainingDataKey, response, callback);
                 });
         }
 
