@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CriticalUI : MonoBehaviour {
-    static readonly int StateHash = Animator.StringToHash("Show");
+    static readonly int ShowHash = Animator.StringToHash("Show");
     
     public Animator Animator;
 
@@ -11,7 +11,7 @@ public class CriticalUI : MonoBehaviour {
     /// </summary>
     public void OnDamage(int value, bool isCritical) {
         if (isCritical) {
-            Animator.SetTrigger(StateHash);
+            Animator.SetTrigger(ShowHash);
         }
     }
 }

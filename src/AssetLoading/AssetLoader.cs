@@ -86,12 +86,12 @@ namespace EvneTec.ForgingFighters.AssetLoading
             // Key packs gender and voice, for example gender 1 voice 5 gives 105; voiceId must
             // stay below 100.
             var info = Load(_voices, (int)gender * 100 + voiceId, string.Format(VoiceBundlePath, Application.streamingAssetsPath, gender.ToString().ToLower(), voiceId));
-            var bundle = info.Bundle.LoadAsset<CharacterVoiceGroup>(string.Format(VoicePath, gender, voiceId));
-            if (bundle == null)
+            var voices = info.Bundle.LoadAsset<CharacterVoiceGroup>(string.Format(VoicePath, gender, voiceId));
+            if (voices == null)
             {
                 Debug.LogError("No voices for: " + string.Format(VoiceBundlePath, Application.streamingAssetsPath, gender.ToString().ToLower(), voiceId) + " :: " + string.Format(VoicePath, gender, voiceId));
             }
-            return bundle;
+            return voices;
         }
 
         public static void UnloadVoices(Gender gender, int voiceId)
@@ -159,7 +159,7 @@ namespace EvneTec.ForgingFighters.AssetLoading
             _sceneBackground = null;
         }
 
-        private static string Path = "{0}/{1}";
+        private static string BundlePath = "{0}/{1}";
         private static Dictionary<string, BundleInfo> _bundles = new Dictionary<string, BundleInfo>();
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace EvneTec.ForgingFighters.AssetLoading
             BundleInfo info;
             if (!_bundles.TryGetValue(path, out info))
             {
-                info = new BundleInfo() { Bundle = AssetBundle.LoadFromFile(string.Format(Path, Application.streamingAssetsPath, path))};
+                info = new BundleInfo() { Bundle = AssetBundle.LoadFromFile(string.Format(BundlePath, Application.streamingAssetsPath, path))};
                 _bundles.Add(path, info);
             }
             info.Count++;

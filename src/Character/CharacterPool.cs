@@ -52,11 +52,11 @@ namespace EvneTec.ForgingFighters.Character
         
         private void SetupCharacter(CharacterModel character, Transform parent)
         {
-            Transform transform = character.transform;
-            transform.SetParent(parent);
-            transform.localPosition = Vector3.zero;
-            transform.localRotation = Quaternion.identity;
-            transform.localScale = Vector3.one;
+            Transform characterTransform = character.transform;
+            characterTransform.SetParent(parent);
+            characterTransform.localPosition = Vector3.zero;
+            characterTransform.localRotation = Quaternion.identity;
+            characterTransform.localScale = Vector3.one;
             character.gameObject.SetActive(true);
         }
 
@@ -113,11 +113,11 @@ namespace EvneTec.ForgingFighters.Character
         {
             Gender gender = appearance.Gender;
             // AppearanceItems is indexed by gender the same way as CharacterPrefabs.
-            AppearanceItemGroup appearanceItem = CustomizationData.AppearanceItems[(int)gender];
+            AppearanceItemGroup appearanceItems = CustomizationData.AppearanceItems[(int)gender];
             character.SkinColor = CustomizationData.GetSkinColor(appearance.SkinColor).Color;
-            character.Hair = appearanceItem.GetHair(appearance.Hair).Item;
-            character.Eyes = appearanceItem.GetEyes(appearance.Eyes).Item;
-            character.Mouth = appearanceItem.GetMouth(appearance.Mouth).Item;
+            character.Hair = appearanceItems.GetHair(appearance.Hair).Item;
+            character.Eyes = appearanceItems.GetEyes(appearance.Eyes).Item;
+            character.Mouth = appearanceItems.GetMouth(appearance.Mouth).Item;
             SetupEquipment(character, gender, equipment, hideHeadgear);
             // Customization must be applied before the picture is taken so the portrait shows the
             // new look.

@@ -20,10 +20,10 @@ namespace EvneTec.ForgingFighters.Lounge
             
             game.WaitingForServer(true);
             game.SetFighterModel(null);
-            Spark.GetFighterData(OnSelectFighter);
+            Spark.GetFighterData(OnGetFighterData);
         }
 
-        private void OnSelectFighter(Model.FighterModel model)
+        private void OnGetFighterData(Model.FighterModel model)
         {
             if (model.Error != null)
             {

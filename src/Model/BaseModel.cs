@@ -29,17 +29,17 @@ namespace EvneTec.ForgingFighters.Model
         /// A null list gives a null array rather than an empty one. Each element is passed to the
         /// parser in its original order.
         /// </summary>
-        public static T[] ParseList<T>(List<GSData> list, Converter<GSData, T> Parser)
+        public static T[] ParseList<T>(List<GSData> list, Converter<GSData, T> parser)
         {
             if(list == null)
                 return null;
 
-            var temp = new T[list.Count];
-            for (int i = 0; i < temp.Length; i++)
+            var result = new T[list.Count];
+            for (int i = 0; i < result.Length; i++)
             {
-                temp[i] = Parser(list[i]);
+                result[i] = parser(list[i]);
             }
-            return temp;
+            return result;
         }
     }
 }

@@ -40,17 +40,17 @@ namespace EvneTec.ForgingFighters.Store
             {
                 // Server IAPs with no matching catalog id are skipped, and catalog entries the
                 // server omits keep their asset values.
-                var p = Catalog.FindById(iap.Shortcode);
+                var catalogProduct = Catalog.FindById(iap.Shortcode);
 
-                if (p == null)
+                if (catalogProduct == null)
                 {
                     continue;
                 }
 
-                p.Name = iap.Name;
-                p.GooglePlayId = iap.GooglePlayId;
+                catalogProduct.Name = iap.Name;
+                catalogProduct.GooglePlayId = iap.GooglePlayId;
                 // Amount takes the server's GoldPrice; PurchaseButton shows it as the coin amount.
-                p.Amount = iap.GoldPrice;
+                catalogProduct.Amount = iap.GoldPrice;
             }
 
             var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
@@ -107,9 +107,9 @@ namespace EvneTec.ForgingFighters.Store
             {
                 // Every catalog product was registered in Setup, so each lookup is expected to
                 // find it.
-                var p = products.WithID(product.Id);
-                product.Type = p.definition.type;
-                product.Price = p.metadata.localizedPriceString;
+                var storeProduct = products.WithID(product.Id);
+                product.Type = storeProduct.definition.type;
+                product.Price = storeProduct.metadata.localizedPriceString;
             }
         }
 

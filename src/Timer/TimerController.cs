@@ -95,12 +95,12 @@ namespace EvneTec.ForgingFighters.Timer
             
             // Example: 10 s remaining and 3.4 s hidden gives 6.6, so RemainingSeconds is 7 and
             // _elapsed is 0.6; the next tick comes 0.4 s later.
-            var futureTime = RemainingSeconds - elapsedWhileDisabled;
+            var remaining = RemainingSeconds - elapsedWhileDisabled;
 
-            if (futureTime > 0f)
+            if (remaining > 0f)
             {
-                RemainingSeconds = Mathf.CeilToInt(futureTime);
-                _elapsed = 1f - (RemainingSeconds - futureTime);
+                RemainingSeconds = Mathf.CeilToInt(remaining);
+                _elapsed = 1f - (RemainingSeconds - remaining);
                 _stopped = false;
                 return;
             }

@@ -14,7 +14,7 @@ namespace EvneTec.ForgingFighters.Tutorial
         {
             set
             {
-                var flag = false;
+                var anyListening = false;
 
                 foreach (var tutorial in Tutorials)
                 {
@@ -26,10 +26,10 @@ namespace EvneTec.ForgingFighters.Tutorial
                     }
 
                     tutorial.Listen();
-                    flag = true;
+                    anyListening = true;
                 }
 
-                if (!flag)
+                if (!anyListening)
                 {
                     // When all tutorials are done the manager destroys itself.
                     Destroy(gameObject);

@@ -36,18 +36,18 @@ namespace EvneTec.ForgingFighters.UI
 
             foreach (var item in model.Items)
             {
-                var list = Instantiate(ElementPrefab, ListContent.transform, false);
-                list.Model = item;
-                list.Toggle.group = ListContent;
+                var itemUI = Instantiate(ElementPrefab, ListContent.transform, false);
+                itemUI.Model = item;
+                itemUI.Toggle.group = ListContent;
                 // The selected state is passed on; turning a toggle off reports nothing.
-                list.Toggle.onValueChanged.AddListener(delegate(bool selected)
+                itemUI.Toggle.onValueChanged.AddListener(delegate(bool selected)
                 {
                     if (selected)
                     {
-                        OnItemSelected(list.Model);
+                        OnItemSelected(itemUI.Model);
                     }
                 });
-                _items.Add(list);
+                _items.Add(itemUI);
             }
 
             if (_items.Count > 0)

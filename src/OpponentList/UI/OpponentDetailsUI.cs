@@ -41,18 +41,18 @@ namespace EvneTec.ForgingFighters.OpponentList.UI
 
         public void OnOpponentSelected(IBattleItemModel model)
         {
-            var m = (OpponentListItemModel)model;
-            var f = m.Fighter;
-            NameLabel.text = f.Name;
-            LevelLabel.text = f.Level.ToString("#,##0");
+            var item = (OpponentListItemModel)model;
+            var fighter = item.Fighter;
+            NameLabel.text = fighter.Name;
+            LevelLabel.text = fighter.Level.ToString("#,##0");
             // The escaped "#" is a literal prefix, so rank 1234 shows as "#1,234".
-            RankLabel.text = f.Rank.ToString(@"\###,##0");
-            ReputationLabel.text = f.Reputation.ToString("#,##0");
-            PowerLabel.text = f.Power.ToString("#,##0");
-            OriginLabel.text = f.Origin.ToString();
-            OnVictoryLabel.text = m.OnVictory.ToString();
-            OnDefeatLabel.text = m.OnDefeat.ToString();
-            Attributes.Model = f.Attributes;
+            RankLabel.text = fighter.Rank.ToString(@"\###,##0");
+            ReputationLabel.text = fighter.Reputation.ToString("#,##0");
+            PowerLabel.text = fighter.Power.ToString("#,##0");
+            OriginLabel.text = fighter.Origin.ToString();
+            OnVictoryLabel.text = item.OnVictory.ToString();
+            OnDefeatLabel.text = item.OnDefeat.ToString();
+            Attributes.Model = fighter.Attributes;
             // The first selection only reveals the panel; later ones play the select sound
             // instead.
             if (!Content.activeSelf)
