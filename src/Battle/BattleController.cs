@@ -81,8 +81,7 @@ namespace EvneTec.ForgingFighters.Battle
             // initial state.
             for (int i = 0, len = Fighters.Length; i < len; i++)
             {
-                BattleFighterController fighter = Fighters[i];
-                fighter.Index = i;
+                Fighters[i].Index = i;
             }
 
             PrepareBattle(model);

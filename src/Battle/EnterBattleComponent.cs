@@ -17,7 +17,7 @@ namespace EvneTec.ForgingFighters.Battle
         /// </summary>
         public void Enter(BattleModel model)
         {
-            SharedData.Set("BattleType", model);
+            SharedData.Set(BattleController.BattleDataKey, model);
             Flipflop.LoadScene(BattleScene, true);
 
             // Music and effects are faded to half volume on entering the battle scene.

@@ -27,14 +27,14 @@ namespace EvneTec.ForgingFighters.Battle
         protected BattleFighterController Fighter;
 
         private float _elapsed = 0;
-        private bool _hasAct = false;
+        private bool _hasActed = false;
 
         public virtual void Act(BattleFighterController fighter, BattleFighterController opponent, BattleStep step)
         {
             // A negative start makes Step wait out Delay seconds before acting.
             _elapsed = -Delay;
             Fighter = fighter;
-            _hasAct = false;
+            _hasActed = false;
         }
 
         protected virtual void DoAct()
@@ -56,10 +56,10 @@ namespace EvneTec.ForgingFighters.Battle
         public void Step(float delta)
         {
             _elapsed += delta;
-            if (_hasAct || _elapsed < 0) return;
+            if (_hasActed || _elapsed < 0) return;
 
             DoAct();
-            _hasAct = true;
+            _hasActed = true;
         }
 
         /// <summary>

@@ -28,11 +28,11 @@ namespace EvneTec.ForgingFighters.FighterCreation {
                 // Copied into a local so each listener keeps its own index rather than the shared
                 // loop variable.
                 var index = i;
-                Toggles[i].onValueChanged.AddListener((selected) => OnToggleSelecttionChanged(index, selected));
+                Toggles[i].onValueChanged.AddListener((selected) => OnToggleSelectionChanged(index, selected));
             }
         }
 
-        public void OnToggleSelecttionChanged(int index, bool selected) {
+        public void OnToggleSelectionChanged(int index, bool selected) {
             // Turning a toggle off, or reselecting the current gender, must not reset the
             // appearance.
             if (index == _selected || !selected) {

@@ -20,7 +20,7 @@ namespace EvneTec.ForgingFighters.Store
         private Analytics.Reason _reason;
 
         [Space]
-        public UnityEvent OnPurchaseSucess = new UnityEvent();
+        public UnityEvent OnPurchaseSuccess = new UnityEvent();
         
         /// <summary>
         /// Must run before Start, because Start copies the context and reason into StoreToSparks.
@@ -49,7 +49,7 @@ namespace EvneTec.ForgingFighters.Store
             var toSparks = new StoreToSparks(_context, _reason);
             // Each Start subscribes again and nothing here unsubscribes, so earlier popups'
             // handlers stay attached to the shared store.
-            store.PurchaseSucess += toSparks.OnPurchaseSucess;
+            store.PurchaseSuccess += toSparks.OnPurchaseSuccess;
             toSparks.PurchaseComplete += OnPurchaseComplete;
         }
 
@@ -63,8 +63,8 @@ namespace EvneTec.ForgingFighters.Store
             else
             {
                 var info = Flipflop.Popup.ShowInfo("Purchase success!", "Thank you!");
-                // OnPurchaseSucess fires only after the player closes the success info popup.
-                info.OnClose.AddListener(OnPurchaseSucess.Invoke);
+                // OnPurchaseSuccess fires only after the player closes the success info popup.
+                info.OnClose.AddListener(OnPurchaseSuccess.Invoke);
             }
         }
     }

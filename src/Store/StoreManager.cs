@@ -7,7 +7,7 @@ namespace EvneTec.ForgingFighters.Store
 {
     /// <summary>
     /// ScriptableObject that wraps Unity IAP: fills the catalog from server data, registers
-    /// products and relays purchase results through PurchaseSucess and PurchaseFail.
+    /// products and relays purchase results through PurchaseSuccess and PurchaseFail.
     /// </summary>
     [CreateAssetMenu(fileName = "Store Manager", menuName = "Forging Fighters/Shop/Store Manager")]
     public class StoreManager : ScriptableObject, IStoreListener
@@ -21,7 +21,7 @@ namespace EvneTec.ForgingFighters.Store
         private static IStoreController _storeController;
         private static IExtensionProvider _storeExtensionProvider;
 
-        public Action<Product> PurchaseSucess;
+        public Action<Product> PurchaseSuccess;
         public Action<Product, PurchaseFailureReason> PurchaseFail;
         public ProductCatalog Catalog;
 
@@ -125,7 +125,7 @@ namespace EvneTec.ForgingFighters.Store
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
         {
             Debug.Log($"ProcessPurchase: PASS. Product: '{args.purchasedProduct.definition.id}'");
-            PurchaseSucess?.Invoke(args.purchasedProduct);
+            PurchaseSuccess?.Invoke(args.purchasedProduct);
             return PurchaseProcessingResult.Complete;
         }
 

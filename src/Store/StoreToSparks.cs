@@ -24,7 +24,7 @@ namespace EvneTec.ForgingFighters.Store
             _reason = reason;
         }
 
-        public void OnPurchaseSucess(Product product)
+        public void OnPurchaseSuccess(Product product)
         {
             // A receipt that cannot be parsed yields empty data and signature, which still go to
             // the server.

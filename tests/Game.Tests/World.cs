@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using EvneTec.ForgingFighters.Battle;
 using EvneTec.ForgingFighters.Core;
 using EvneTec.ForgingFighters.OpponentList;
 using EvneTec.ForgingFighters.Store;
@@ -28,7 +29,7 @@ namespace EvneTec.ForgingFighters.Tests
                 Directory.Delete(Application.persistentDataPath, true);
             EngineHost.Reset();
             Spark.Ready = false;
-            SharedData.Set("BattleType", null);
+            SharedData.Set(BattleController.BattleDataKey, null);
             Clear(typeof(OpponentListController), "_lastList");
             Clear(typeof(FighterController), "_inventoryModel");
             Clear(typeof(FighterController), "_marketModel");

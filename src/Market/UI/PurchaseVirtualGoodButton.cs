@@ -17,7 +17,7 @@ namespace EvneTec.ForgingFighters.Market.UI
         [Space]
         public UnityEvent OnNotEnoughMoney = new UnityEvent();
         [Space]
-        public UnityEvent OnPuchase = new UnityEvent();
+        public UnityEvent OnPurchase = new UnityEvent();
 
         protected override void SetupItem(VirtualGoodModel item)
         {
@@ -77,7 +77,7 @@ namespace EvneTec.ForgingFighters.Market.UI
                 game.Fighter.AddVirtualGoodAmount(item.Shortcode, item.Quantity);
             }
 
-            OnPuchase.Invoke();
+            OnPurchase.Invoke();
         }
     }
 }
