@@ -12,8 +12,8 @@ namespace EvneTec.ForgingFighters.Battle
         public SceneField BattleScene;
 
         /// <summary>
-        /// The key must match BattleController.BattleDataKey, which is where the battle scene reads
-        /// the model.
+        /// The model is stored under BattleController.BattleDataKey, where the battle scene reads
+        /// it.
         /// </summary>
         public void Enter(BattleModel model)
         {
