@@ -104,9 +104,9 @@ namespace EvneTec.ForgingFighters.Core
         /// <summary>
         /// Turns a failed response into a model that carries only an Error and hands it to the
         /// callback. When "error" is absent or empty, the numeric "code" is cast straight to
-        /// ErrorCode. When no code is present either, UNKNOW_ERROR is used. When "error" is present,
-        /// only "timeout" gets its own code and every other string becomes UNKNOW_ERROR. If callback is
-        /// null the failure is only written to the log.
+        /// ErrorCode. When no code is present either, UNKNOW_ERROR is used. When "error" is
+        /// present, only "timeout" gets its own code and every other string becomes
+        /// UNKNOW_ERROR. If callback is null the failure is only written to the log.
         /// </summary>
         private static void LogError<T>(string requestName, GSTypedResponse response,
             Action<T> callback) where T : BaseModel, new()
